@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine.SceneManagement;
 using ChartboostSDK;
-using GoogleMobileAds.Api;
 
 
 /// <summary>

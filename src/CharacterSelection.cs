@@ -1,4 +1,3 @@
-using InfinityCode.RealWorldTerrain;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
