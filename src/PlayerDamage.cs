@@ -62,6 +62,7 @@ public class PlayerDamage : MonoBehaviour
     {        
         Debug.Log("AI Bullet hit");
         yield return new WaitForSeconds(2);
+        StartCoroutine(gamover());
     }
 
     IEnumerator gamover()
