@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour
 
     public void SetDeathbyGameOver()
     {
-
+        ActivityFailed();
     }
 
     public void Pause()
