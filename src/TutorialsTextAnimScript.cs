@@ -39,7 +39,7 @@ public class TutorialsTextAnimScript : MonoBehaviour
     }
     public void SkipTutorials()
     {
-
+        ContinueBtn.onClick.Invoke();
     }
 
     public void SetTutorialsText(string text)
