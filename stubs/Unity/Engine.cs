@@ -41,7 +41,7 @@ namespace UnityEngine
         public static void DeleteAll() { ints.Clear(); floats.Clear(); }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log }
 
     public static class Application
     {
@@ -142,7 +142,7 @@ namespace UnityEngine
         public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
     }
 
-    public enum EventType { MouseDown, Repaint }
+    public enum EventType { MouseDown }
 
     // The host sets current to the frame's click; Time.RunFrame clears it after OnGUI.
     public class Event

@@ -28,20 +28,15 @@ namespace UnityEngine
 
         public static void Destroy(Object o)
         {
-            if (o is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
-            else if (o is GameObject g && !g.destroyed)
+            if (o is GameObject g && !g.destroyed)
             {
                 foreach (Transform child in g.transform.children.ToArray())
                 {
                     Destroy(child.gameObject);
                 }
-                foreach (Component c2 in g.components)
+                foreach (Component c in g.components)
                 {
-                    c2.destroyed = true;
+                    c.destroyed = true;
                 }
                 g.destroyed = true;
                 g.transform.parent?.children.Remove(g.transform);

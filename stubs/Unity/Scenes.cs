@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     public static class SceneManager
@@ -51,7 +50,7 @@ namespace UnityEngine.SceneManagement
                     continue;
                 }
                 pending.Remove(op);
-                Scene scene = new Scene { name = scenesInBuild[op.index], buildIndex = op.index };
+                Scene scene = new Scene { name = scenesInBuild[op.index] };
                 if (op.mode == LoadSceneMode.Single)
                 {
                     foreach (GameObject g in GameObject.all.ToArray())

@@ -37,10 +37,7 @@ namespace UnityEngine.UI
         public float value;
     }
 
-    public class Image : Behaviour
-    {
-        public Sprite sprite;
-    }
+    public class Image : Behaviour { }
 
     public class Text : Behaviour
     {
