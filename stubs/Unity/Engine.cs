@@ -23,7 +23,7 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        internal int index, framesLeft = 3;
+        internal int index, framesLeft;
         internal SceneManagement.LoadSceneMode mode;
         public float progress;
         public bool isDone;
@@ -101,8 +101,14 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-        public Vector3 normalized { get { return magnitude > 0 ? this * (1 / magnitude) : zero; } }
+        public Vector3 normalized
+        {
+            get
+            {
+                float length = (float)Math.Sqrt(x * x + y * y + z * z);
+                return length > 0 ? this * (1 / length) : zero;
+            }
+        }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
@@ -139,7 +145,6 @@ namespace UnityEngine
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
     }
 
     public enum EventType { MouseDown }
@@ -156,14 +161,15 @@ namespace UnityEngine
     {
         public static bool Button(Rect position, string text)
         {
-            return Event.current != null && Event.current.type == EventType.MouseDown && position.Contains(Event.current.mousePosition);
+            Event e = Event.current;
+            return e != null && e.type == EventType.MouseDown && e.mousePosition.x >= position.x && e.mousePosition.x < position.x + position.width
+                && e.mousePosition.y >= position.y && e.mousePosition.y < position.y + position.height;
         }
     }
 
     public struct RaycastHit
     {
         public Transform transform;
-        public float distance;
     }
 
     public static class Physics
@@ -172,7 +178,8 @@ namespace UnityEngine
         // starts inside a box does not hit it.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
-            hitInfo = new RaycastHit { distance = float.MaxValue };
+            hitInfo = new RaycastHit();
+            float nearest = float.MaxValue;
             float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
             foreach (GameObject g in GameObject.all)
             {
@@ -194,9 +201,10 @@ namespace UnityEngine
                     near = Math.Max(near, Math.Min(a, b));
                     far = Math.Min(far, Math.Max(a, b));
                 }
-                if (near >= 0 && near <= far && near <= maxDistance && near < hitInfo.distance)
+                if (near >= 0 && near <= far && near <= maxDistance && near < nearest)
                 {
-                    hitInfo = new RaycastHit { transform = t, distance = near };
+                    nearest = near;
+                    hitInfo.transform = t;
                 }
             }
             return hitInfo.transform != null;
