@@ -248,9 +248,9 @@ public class GameManager : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator loadScene(int sceneName)
+    IEnumerator loadScene(int sceneIndex)
     {
-        AsyncOperation sync = SceneManager.LoadSceneAsync(sceneName);
+        AsyncOperation sync = SceneManager.LoadSceneAsync(sceneIndex);
         while (!sync.isDone)
         {
             // Raw progress is scaled and clamped to 0..1, e.g. 0.495 shows as 0.5.

@@ -55,9 +55,9 @@ public class LevelSelection : MonoBehaviour
         GoogleAnalytics.instance.LogScreen((lvl + 1).ToString());        
     }
 
-    IEnumerator loadScene(int sceneName)
+    IEnumerator loadScene(int sceneIndex)
     {
-        AsyncOperation sync = SceneManager.LoadSceneAsync(sceneName);
+        AsyncOperation sync = SceneManager.LoadSceneAsync(sceneIndex);
         while (!sync.isDone)
         {
             float progress = Mathf.Clamp01(sync.progress / .99f);
