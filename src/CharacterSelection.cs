@@ -157,9 +157,7 @@ characters[0].gameObject.SetActive(true);
 
         // Cash is not rechecked here. Buy is only visible when affordable, so 500 cash with price
         // 300 leaves 200.
-        int chk = PlayerPrefsManager.CashPref;
-        chk -= prices[chIndex];
-        PlayerPrefsManager.CashPref = chk;
+        PlayerPrefsManager.CashPref -= prices[chIndex];
 
         PlayerPrefsManager.CharacterPref = chIndex;
         // Saved so that Next and Back later show Play for this character.
