@@ -36,10 +36,6 @@ characters[0].gameObject.SetActive(true);
 
         // The selected character resets to 0 each time the screen opens.
         PlayerPrefsManager.CharacterPref = chIndex;
-        try
-        {
-        }
-        catch { }
 
     }
 
