@@ -55,7 +55,6 @@ public class PlayerDamage : MonoBehaviour
                 StartCoroutine(playerDead());                
             }
         }
-        int rand = Random.Range(1, 3);
     }
 
     IEnumerator playerDead()

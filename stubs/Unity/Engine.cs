@@ -83,12 +83,6 @@ namespace UnityEngine
         }
     }
 
-    public static class Random
-    {
-        static System.Random random = new System.Random();
-        public static int Range(int min, int max) { return random.Next(min, max); }
-    }
-
     public struct Vector2
     {
         public float x, y;
