@@ -209,19 +209,22 @@ public class SceneScriptTests
     {
         Host.Reset();
         GameObject trail = new GameObject("Trail");
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 2; i++)
         {
-            Scenes.Add<SpriteRenderer>("Sprite", i % 2 == 0 ? Scenes.Add<Transform>("Mark", trail).gameObject : trail.transform.GetChild(i / 2).gameObject);
+            GameObject mark = Scenes.Add<Transform>("Mark", trail).gameObject;
+            Scenes.Add<SpriteRenderer>("Sprite", mark);
+            Scenes.Add<SpriteRenderer>("Sprite", mark);
         }
         trail.AddComponent<Trails>();
         float Alpha(int mark, int sprite) => trail.transform.GetChild(mark).GetChild(sprite).GetComponent<SpriteRenderer>().color.a;
+        float[] Alphas() => new[] { Alpha(0, 0), Alpha(0, 1), Alpha(1, 0), Alpha(1, 1) };
         Scenes.Run(0.5f);
-        Assert.Equal(new[] { 1, 0.4f, 0.4f, 0.4f }, new[] { Alpha(0, 0), Alpha(0, 1), Alpha(1, 0), Alpha(1, 1) });
+        Assert.Equal(new[] { 1, 0.4f, 0.4f, 0.4f }, Alphas());
         Scenes.Run(1);
-        Assert.Equal(new[] { 0.4f, 1, 0.4f, 0.4f }, new[] { Alpha(0, 0), Alpha(0, 1), Alpha(1, 0), Alpha(1, 1) });
+        Assert.Equal(new[] { 0.4f, 1, 0.4f, 0.4f }, Alphas());
         Scenes.Run(1);
-        Assert.Equal(new[] { 0.4f, 0.4f, 1, 0.4f }, new[] { Alpha(0, 0), Alpha(0, 1), Alpha(1, 0), Alpha(1, 1) });
+        Assert.Equal(new[] { 0.4f, 0.4f, 1, 0.4f }, Alphas());
         Scenes.Run(2);
-        Assert.Equal(new[] { 1, 0.4f, 0.4f, 0.4f }, new[] { Alpha(0, 0), Alpha(0, 1), Alpha(1, 0), Alpha(1, 1) });
+        Assert.Equal(new[] { 1, 0.4f, 0.4f, 0.4f }, Alphas());
     }
 }
